@@ -1,0 +1,4 @@
+public enum MusicType
+{
+	Music_MainInterface,
+}

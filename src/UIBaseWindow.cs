@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UIBaseWindow : MonoBehaviour
+{
+	public virtual void OnWindowEnter()
+	{
+	}
+}
