@@ -89,7 +89,7 @@ public static class MenuScene
 		{
 			GameObject row = Add(board.gameObject, "Row" + (i + 1));
 			foreach (string text in new[] { "Text_Rank", "Text_Name", "Text_KillNum" })
-				Add<Text>(row, text);
+				Add<Text>(row, text).text = "-";
 			foreach (string image in new[] { "Image_Rank", "Image_Head", "Image_Country" })
 				Add<Image>(row, image);
 			board.leaderBoardItems[i] = row.AddComponent<LeaderBoardItem>();
