@@ -86,15 +86,16 @@ namespace UnityEngine
 	{
 		internal static readonly List<MonoBehaviour> awake = new List<MonoBehaviour>();
 		private readonly List<(float time, IEnumerator routine)> routines = new List<(float, IEnumerator)>();
-		private bool on, started;
+		private bool on, awoken, started;
 
 		internal void SetOn(bool value)
 		{
 			if (on == value)
 				return;
 			on = value;
-			if (value && !awake.Contains(this))
+			if (value && !awoken)
 			{
+				awoken = true;
 				awake.Add(this);
 				Call("Awake");
 			}
