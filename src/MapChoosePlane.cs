@@ -70,7 +70,7 @@ public class MapChoosePlane : UIBaseWindow ,EventListener{
 		_backBtn.gameObject.SetActive(false);
 
         //添加事件
-        EventTriggerListener.OnClickAddListener(_backBtn, OnClickBcakBtn);
+        EventTriggerListener.OnClickAddListener(_backBtn, OnClickBackBtn);
         EventTriggerListener.OnClickAddListener(_playBtn, OnClickPlayGameBtn);
         EventTriggerListener.OnClickAddListener(_mapBtn, OnClickMapBtn);
         EventTriggerListener.OnClickAddListener(_shopBtn, OnClickShopBtn);
@@ -78,7 +78,7 @@ public class MapChoosePlane : UIBaseWindow ,EventListener{
         EventTriggerListener.OnClickAddListener(_lobbyBtn, OnClickLobbyBtn);
         EventTriggerListener.OnClickAddListener(_settingBtn, OnClickSettingBtn);
         EventTriggerListener.OnClickAddListener(_videoRewardBtn, OnClickWatchVideoBtn);
-        EventTriggerListener.OnClickAddListener(_rateBtn, onClickRateBtn);
+        EventTriggerListener.OnClickAddListener(_rateBtn, OnClickRateBtn);
         EventTriggerListener.OnClickAddListener(_selfInfoBtn, OnClickSelfInfoBtn);
 
 
@@ -206,7 +206,7 @@ public class MapChoosePlane : UIBaseWindow ,EventListener{
         }
     }
     
-    private void OnClickBcakBtn()
+    private void OnClickBackBtn()
     {
         if (_mapLevelScr.gameObject.activeSelf)
         {
@@ -333,7 +333,7 @@ public class MapChoosePlane : UIBaseWindow ,EventListener{
         UIWindowManager.GetInstance().GetWindow(UIType.SelfProfile).gameObject.GetComponent<SelfProfile>().OnPlaneEnable();
     }
 
-	private void onClickRateBtn ()
+	private void OnClickRateBtn ()
 	{
 
         Application.OpenURL(GameConfig.RateGameAndroidUrl);
