@@ -89,7 +89,7 @@ public class LeaderBoardItem : MonoBehaviour{
 		_rankImg.enabled = false;
 		if (this._itemRank < 4) {
 			_rankImg.enabled = true;
-			_rankImg.sprite = ResourceManager.GetInstance().GetLeaderBoardRankIMg(this._itemRank);
+			_rankImg.sprite = ResourceManager.GetInstance().GetLeaderBoardRankImg(this._itemRank);
 		}
 		_rankNumTxt .text = this._itemRank + string.Empty;
 		_playerNameTxt.text = _playFabPlayerInfo.displayName;

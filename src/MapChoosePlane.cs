@@ -192,7 +192,7 @@ public class MapChoosePlane : UIBaseWindow ,EventListener{
     private void InitSelfInfo()
     {
             _selfHeadImg.sprite = ResourceManager.GetInstance().GetHeadSprite(PlayFabManager.instance.GetHeadIconIndex(false));
-        _selfNameTxt.text = PlayFabManager.instance.GetSelfDisPlayName();
+        _selfNameTxt.text = PlayFabManager.instance.GetSelfDisplayName();
 
         string countryCode = ArchiveData.GetInstance().GetSelfCountryCode();
         if (ResourceManager.GetInstance().GetCountryCodeList().Contains(countryCode))

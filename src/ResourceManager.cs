@@ -27,7 +27,7 @@ public class ResourceManager
 		return Resources.Load<Sprite>("Head/" + index);
 	}
 
-	public Sprite GetLeaderBoardRankIMg(int rank)
+	public Sprite GetLeaderBoardRankImg(int rank)
 	{
 		return Resources.Load<Sprite>("Rank/" + rank);
 	}

@@ -15,7 +15,7 @@ public class PlayFabManager
 	private int _selfHeadIndex;
 
 	public int GetHeadIconIndex(bool isDefault) { return _selfHeadIndex; }
-	public string GetSelfDisPlayName() { return _selfName; }
+	public string GetSelfDisplayName() { return _selfName; }
 
 	public void OnSelfProfileReply(string displayName, int headIndex, string countryCode)
 	{
