@@ -176,7 +176,7 @@ public class MapChoosePlane : UIBaseWindow ,EventListener{
     public void ResetFacebookNativeAds()
     {
         Debug.Log("Reset    Facebook    NativeAds");
-        FacebookNativeManager.instance.RestFacebookNative();
+        FacebookNativeManager.instance.ResetFacebookNative();
     }
     
     public void SetFacebookNativeAds()

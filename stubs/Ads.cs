@@ -46,7 +46,7 @@ public class FacebookNativeManager
 	public static FacebookNativeManager instance = new FacebookNativeManager();
 	public FacebookNativeAds _facebookNativeAds = new FacebookNativeAds();
 
-	public void RestFacebookNative() { Debug.Log("facebook native ad reset"); }
+	public void ResetFacebookNative() { Debug.Log("facebook native ad reset"); }
 }
 
 public class AdHighlyRecommented : MonoBehaviour
