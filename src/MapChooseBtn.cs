@@ -78,7 +78,7 @@ public class MapChooseBtn : MonoBehaviour {
     }
 
     /// <summary>
-    /// 检测是否佤锁住
+    /// 检测是否被锁住
     /// </summary>
     private void CheckIsLocked()
     {
