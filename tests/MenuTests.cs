@@ -188,7 +188,7 @@ public class MenuTests
 		Assert.Single(Regex.Matches(output.ToString(), "ad interstitial"));
 	}
 
-	// The rules the jobs rest on.
+	// The event, UI stack and child lookup rules the menu rests on.
 	[Fact]
 	public void EventManagerKeepsListenersPerNameAndArity()
 	{
